@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TSFileTransfer;
 
 namespace ElvaZa
 {
@@ -25,11 +26,9 @@ namespace ElvaZa
 
     private void Form1_Load(object sender, EventArgs e)
     {
-      var dllFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\ElvaZa.ini";
-      // CodeBase is a URI, and GetDirectoryName turns it into a "file:\C:\..." form; stripping
-      // that prefix leaves a plain folder, so the ini file sits beside the assembly rather than in
-      // the working directory.
-      dllFolder = dllFolder.Replace(@"file:\", "");
+      // The assembly's own path, so the ini file sits beside it rather than in the working
+      // directory.
+      var dllFolder = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ElvaZa.ini");
       iniFile = new IniFile(dllFolder);
 
       LoadMRUItems();

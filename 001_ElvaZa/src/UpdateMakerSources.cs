@@ -320,9 +320,8 @@ namespace ElvaZa
                 try
                 {
                     System.Diagnostics.Process p = new System.Diagnostics.Process();
-                    p.StartInfo.FileName = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) 
-                        + "\\" + AppDomain.CurrentDomain.FriendlyName;
-                    p.StartInfo.FileName = p.StartInfo.FileName.Replace(@"file:\", "");
+                    p.StartInfo.FileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
+                        AppDomain.CurrentDomain.FriendlyName);
                     p.StartInfo.Arguments = "cleanup";
                     p.Start();
                 }

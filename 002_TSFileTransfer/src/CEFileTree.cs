@@ -391,7 +391,7 @@ namespace TSFileTransfer
 
                     TSFILEIO_ERRORS error = fileInterface.GetDirList(dir1, out dirList);
 
-                    if (error == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                    if (error == TSFILEIO_ERRORS.TSE_OK)
                     {
                         if (dirList.Count > 1)
                         {
@@ -460,7 +460,7 @@ namespace TSFileTransfer
             bDirListDirty = false;
 
             // Create a subdirectory list from curDirList.
-            if (error == TSFILEIO_ERRORS.TSE_NO_ERROR)
+            if (error == TSFILEIO_ERRORS.TSE_OK)
             {
                 curSubFolderList = new List<string>();
 
@@ -829,7 +829,7 @@ namespace TSFileTransfer
 
             // A successful listing with a single entry holds only the "." reference, so it is
             // treated like an empty folder and nothing is added.
-            if (error == TSFILEIO_ERRORS.TSE_NO_ERROR && dirList.Count > 1)
+            if (error == TSFILEIO_ERRORS.TSE_OK && dirList.Count > 1)
             {
                 // Remove the "." directory reference.
                 dirList.RemoveAt(0);
@@ -1024,7 +1024,7 @@ namespace TSFileTransfer
             if (error == TSFILEIO_ERRORS.TSE_INVALID_FILE ||
                 error == TSFILEIO_ERRORS.TSE_INVALID_DIRECTORY)
             {
-                if (fileInterface.CreateDirectory(dir) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                if (fileInterface.CreateDirectory(dir) == TSFILEIO_ERRORS.TSE_OK)
                 {
                     TreeNode node = UpdateTree(curNode, curFolder, subDir, true);
                     treeView1.SelectedNode = node;
@@ -1232,7 +1232,7 @@ namespace TSFileTransfer
                         string srcFile = curFolder + Path.DirectorySeparatorChar + fileToRename;
                         string destFile = curFolder + Path.DirectorySeparatorChar + enterText.textBoxTextField.Text;
 
-                        if (fileInterface.RenameFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                        if (fileInterface.RenameFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_OK)
                         {
                             UpdateTree(curNode, curFolder);
                         }
@@ -1267,7 +1267,7 @@ namespace TSFileTransfer
 
             if (renameFile)
             {
-                if (fileInterface.RenameFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                if (fileInterface.RenameFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_OK)
                 {
                     UpdateTree(curNode, curFolder);
                 }
@@ -1299,7 +1299,7 @@ namespace TSFileTransfer
                         string srcFile = curFolder + Path.DirectorySeparatorChar + fileName;
                         string destFile = curFolder + Path.DirectorySeparatorChar + enterText.textBoxTextField.Text;
 
-                        if (fileInterface.CopyFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                        if (fileInterface.CopyFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_OK)
                         {
                             UpdateTree(curNode, curFolder);
                         }
@@ -1584,7 +1584,7 @@ namespace TSFileTransfer
 
             TSFILEIO_ERRORS error = fileInterface.GetDirList(dir1, out dirList);
 
-            if (error == TSFILEIO_ERRORS.TSE_NO_ERROR && dirList.Count > 1)
+            if (error == TSFILEIO_ERRORS.TSE_OK && dirList.Count > 1)
             {
                 // Remove the "." directory reference.
                 dirList.RemoveAt(0);
@@ -1618,7 +1618,7 @@ namespace TSFileTransfer
             // after everything in it. Returns true if any single delete succeeded.
             for (int i = 0; i < fileList.Count; i++)
             {
-                if (fileInterface.DeleteFile(fileList[i]) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                if (fileInterface.DeleteFile(fileList[i]) == TSFILEIO_ERRORS.TSE_OK)
                     deleted = true;
             }
 
@@ -1626,7 +1626,7 @@ namespace TSFileTransfer
 
             for (int i = 0; i < folderList.Count; i++)
             {
-                if (fileInterface.DeleteFile(folderList[i]) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                if (fileInterface.DeleteFile(folderList[i]) == TSFILEIO_ERRORS.TSE_OK)
                     deleted = true;
             }
 
@@ -1653,7 +1653,7 @@ namespace TSFileTransfer
                                                         out fileSize,
                                                         out ftLastWriteTime,
                                                         out attributes);
-                if (error == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                if (error == TSFILEIO_ERRORS.TSE_OK)
                 {
                     if ((attributes & FileAttributes.Directory) != 0)
                     {
@@ -1680,7 +1680,7 @@ namespace TSFileTransfer
                         string msg = "Are you sure you want to delete this file?\r\n" + path;
                         if (MessageBox.Show(msg, "Delete File", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                         {
-                            if (fileInterface.DeleteFile(path) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                            if (fileInterface.DeleteFile(path) == TSFILEIO_ERRORS.TSE_OK)
                                 refresh = true;
                         }
                     }
@@ -1708,7 +1708,7 @@ namespace TSFileTransfer
                                                         out fileSize,
                                                         out ftLastWriteTime,
                                                         out attributes);
-                        if (error == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                        if (error == TSFILEIO_ERRORS.TSE_OK)
                         {
                             if ((attributes & FileAttributes.Directory) != 0)
                             {
@@ -1731,7 +1731,7 @@ namespace TSFileTransfer
                             }
                             else
                             {
-                                if (fileInterface.DeleteFile(path) == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                                if (fileInterface.DeleteFile(path) == TSFILEIO_ERRORS.TSE_OK)
                                     refresh = true;
                             }
                         }
@@ -1756,7 +1756,7 @@ namespace TSFileTransfer
 
                 TSFILEIO_ERRORS error = fileInterface.GetFileInfo(path,
                                                         out fileInfo);
-                if (error == TSFILEIO_ERRORS.TSE_NO_ERROR)
+                if (error == TSFILEIO_ERRORS.TSE_OK)
                 {
                     FileProperties fp = new FileProperties();
                     fp.textBoxFileName.Text = dirListSorted[listView1.SelectedIndices[0]].name;

@@ -1837,10 +1837,8 @@ namespace TSFileTransfer
             _SplashScreenFilesDirectory = System.IO.Directory.GetCurrentDirectory();
 
             // Get config file from the application directory
-            string configDir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-            string iniFileName = configDir + "\\TSFileTransfer.ini";
-            // Strip off "file:\" if present
-            iniFileName = iniFileName.Replace("file:\\", "");
+            string configDir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            string iniFileName = System.IO.Path.Combine(configDir, "TSFileTransfer.ini");
             iniFile = new IniFile(iniFileName);
 
             LoadMRUItems();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
@@ -8,6 +9,252 @@ using FILETIME = System.Runtime.InteropServices.ComTypes.FILETIME;
 
 namespace TSFileTransfer
 {
+	/// <summary>
+	/// Error codes returned by the file interface. TSE_OK is the only success value, and callers
+	/// compare against it.
+	/// </summary>
+	public enum TSFILEIO_ERRORS
+	{
+        TSE_OK,
+        TSE_DEVICE_NOT_AVAILABLE,
+        TSE_CLIENT_NOT_AVAILABLE,
+        TSE_COMM_NOT_STARTED,
+        TSE_SEND_FAILURE,
+        TSE_RECEIVE_FAILURE,
+        TSE_INVALID_MESSAGE,
+        TSE_INVALID_FILE,
+        TSE_INVALID_DIRECTORY,
+        TSE_SEND_FILE_FAILED,
+        TSE_RECEIVE_FILE_FAILED,
+        TSE_GET_DISK_SPACE_FAILED,
+        TSE_RENAME_FILE_FAILED,
+        TSE_CREATE_DIRECTORY_FAILED,
+        TSE_GET_SERIAL_NUM_FAILED,
+        TSE_FUNCTION_NOT_SUPPORTED,
+        TSE_FINISH_UPGRADE_FAILED,
+        TSE_INVALID_OPERATION,
+        TSE_ACCESS_DENIED,
+        TSE_IO_ERROR,
+        TSE_OUT_OF_MEMORY,
+        TSE_GENERAL_FAILURE,
+        TSE_FILE_ALREADY_EXISTS,
+        TSE_TOO_MANY_OPEN_FILES,
+        TSE_DISK_FULL,
+        TSE_FILE_READONLY,
+        TSE_DIRECTORY_NOT_EMPTY
+    };
+
+	public enum TSFILEIO_STATUS
+	{
+        TSS_NOT_CONNECTED,
+        TSS_IDLE,
+        TSS_SENDING_FILE,
+        TSS_RECEIVING_FILE,
+        TSS_RECEIVING_DIR_LIST,
+        TSS_RECEIVING_DISK_SPACE,
+        TSS_DELETING_FILE,
+        TSS_SETTING_FILE_INFO,
+        TSS_RENAMING_FILE,
+        TSS_CREATING_DIRECTORY,
+        TSS_FINISHING_UPGRADE
+	};
+
+	/// <summary>
+	/// Selects whether file transfers run against the instrument or are simulated at the file or
+	/// communication level.
+	/// </summary>
+	public enum TSFILEIO_SIMULATION_MODE
+	{
+        TSSM_OFF,			// not in simulation mode
+        TSSM_FILE_LEVEL,	// simulate file interface only
+        TSSM_COMM_LEVEL		// simulate low-level comm link
+    };
+
+	public enum enum_TSFILEIO_VERSION_COMPONENT 
+	{
+	    /// <summary>
+	    /// The description text gives each component its display label.
+	    /// </summary>
+	    [DescriptionAttribute("TopPass Version")]
+		eTSVC_TOPPASS,
+
+	    [DescriptionAttribute("FPGA Version")]
+		eTSVV_FPGA,
+
+	    [DescriptionAttribute("PWR Board Version")]
+		eTSVV_PWR,
+
+		[DescriptionAttribute("MSC Board Version")]
+		eTSVV_MSC,
+
+	    [DescriptionAttribute("ACQ Board Version")]
+        eTSVV_ACQ
+	};
+
+	public struct VERSION_INFO
+	{
+		public enum_TSFILEIO_VERSION_COMPONENT Component;
+        public string Version; 
+	};
+
+	/// <summary>
+	/// RunScript parses the first script word into this type without regard to case. COPY entries
+	/// are not expanded by RunScript, so they are dropped.
+	/// </summary>
+	public enum TRANSFER_TYPE
+	{
+		DOWNLOAD,
+		UPLOAD,
+		UPLOAD_AND_COMPARE,
+		COPY
+	};
+
+	public delegate void ProgressCallback(ProgressInfo progress);
+
+    /// <summary>
+    /// One entry of a device listing, as the interface hands it on from WIN32_FIND_DATA.
+    /// </summary>
+    public class Win32FileInfo
+    {
+        public string name;
+        public FileAttributes attributes;
+        public ulong fileSize;
+        public FILETIME ftCreationTime;
+        public FILETIME ftLastAccessTime;
+        public FILETIME ftLastWriteTime;
+
+        public Win32FileInfo()
+        {
+        }
+
+        public Win32FileInfo(Win32FileInfo other)
+        {
+            name = other.name;
+            attributes = other.attributes;
+            fileSize = other.fileSize;
+            ftCreationTime = other.ftCreationTime;
+            ftLastAccessTime = other.ftLastAccessTime;
+            ftLastWriteTime = other.ftLastWriteTime;
+        }
+    }
+
+    /// <summary>
+    /// Progress of a file transfer, as the native library reports it; nProgress runs from 0 to 100.
+    /// </summary>
+    public class ProgressInfo
+    {
+        public TSFILEIO_STATUS nStatus;
+        public string DestFile;
+        public string SourceFile;
+        public int nProgress;
+    }
+
+    /// <summary>
+    /// Keeps the device listings that GetDirList fetched, by folder, so that browsing does not ask
+    /// the device again. A listing is stored without its entry 0 (the folder itself); a hit hands
+    /// back a new entry 0 first, so callers get the same shape as from the device.
+    /// </summary>
+    public class DirCache
+    {
+        private static readonly DirCache instance = new DirCache();
+
+        private readonly Dictionary<string, Dictionary<string, Win32FileInfo>> dirs =
+            new Dictionary<string, Dictionary<string, Win32FileInfo>>(StringComparer.OrdinalIgnoreCase);
+
+        public static DirCache Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>
+        /// "\Temp", "/Temp/" and "Temp" all give the key "\Temp"; the root is "\".
+        /// </summary>
+        private static string Key(string dir)
+        {
+            return "\\" + (dir ?? "").Replace('/', '\\').Trim('\\');
+        }
+
+        private static string ParentOf(string path)
+        {
+            string key = Key(path);
+            return key.Substring(0, Math.Max(1, key.LastIndexOf('\\')));
+        }
+
+        /// <summary>
+        /// DOS-style match without regard to case: * any run, ? one character, *.* every name.
+        /// </summary>
+        private static bool Matches(string name, string pattern)
+        {
+            if (pattern == "*.*")
+                pattern = "*";
+            string regex = "^" + System.Text.RegularExpressions.Regex.Escape(pattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
+            return System.Text.RegularExpressions.Regex.IsMatch(name, regex, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        }
+
+        public bool GetDirList(string request, out List<Win32FileInfo> fileInfo)
+        {
+            fileInfo = null;
+            string path = request.Replace('/', '\\');
+            int split = path.LastIndexOf('\\');
+            lock (dirs)
+            {
+                Dictionary<string, Win32FileInfo> entries;
+                if (!dirs.TryGetValue(Key(path.Substring(0, split + 1)), out entries))
+                    return false;
+
+                Win32FileInfo folder = new Win32FileInfo();
+                folder.name = ".";
+                folder.attributes = FileAttributes.Directory;
+                fileInfo = new List<Win32FileInfo>();
+                fileInfo.Add(folder);
+                foreach (Win32FileInfo entry in entries.Values)
+                {
+                    if (Matches(entry.name, path.Substring(split + 1)))
+                        fileInfo.Add(new Win32FileInfo(entry));
+                }
+            }
+            return true;
+        }
+
+        public void AddDirList(string dir, Dictionary<string, Win32FileInfo> dirList)
+        {
+            lock (dirs)
+                dirs[Key(dir)] = dirList;
+        }
+
+        /// <summary>
+        /// A new folder is known to be empty; its parent is read again on the next listing.
+        /// </summary>
+        public void AddDir(string path)
+        {
+            lock (dirs)
+            {
+                dirs.Remove(ParentOf(path));
+                dirs[Key(path)] = new Dictionary<string, Win32FileInfo>();
+            }
+        }
+
+        /// <summary>
+        /// The folder of a sent, copied, renamed or deleted file is read again on the next listing.
+        /// </summary>
+        public void ClearFile(string path)
+        {
+            ClearDir(ParentOf(path));
+        }
+
+        public void ClearDir(string dir)
+        {
+            lock (dirs)
+                dirs.Remove(Key(dir));
+        }
+
+        public void ClearAll()
+        {
+            lock (dirs)
+                dirs.Clear();
+        }
+    }
+
     /// <summary>
     /// Exposes access to TSFileIO DLL (native code communication library)
     /// Provides methods to connect and start comm with a TSU and
@@ -322,11 +569,10 @@ namespace TSFileTransfer
                         dict[fileInfo[i].name] = info;
                     }
                 }
-                if (usingDirDictionary)
+                // Only a whole folder ("*.*" or "*") is kept, under the directory part of
+                // szSourceDir; the cache answers narrower patterns from it.
+                if (usingDirDictionary && (Path.GetFileName(szSourceDir) == "*.*" || Path.GetFileName(szSourceDir) == "*"))
                 {
-                    // The cache key is the directory part of szSourceDir, so a pattern path such
-                    // as "\Disk\Data\*.txt" is stored under "\Disk\Data" and the pattern itself is
-                    // not part of the key.
                     string dirName = Path.GetDirectoryName(szSourceDir);
                     DirCache.Instance.AddDirList(dirName, dict);
                 }
