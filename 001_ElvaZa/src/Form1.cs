@@ -211,7 +211,7 @@ namespace ElvaZa
       var fileList = new List<string>(tempFiles);
 
       // Add the ExecutableName file to the list of temporary files.
-      var executableNamePath = Directory.GetCurrentDirectory() + "\\" + _updateMaker.ExecutableName;
+      var executableNamePath = Path.Combine(Directory.GetCurrentDirectory(), _updateMaker.ExecutableName);
 
       fileList.Add(executableNamePath);
 
