@@ -224,7 +224,7 @@ namespace Tests
                     Ui.Call(form, "buttonAddFileToDelete_Click", form, EventArgs.Empty);
                     Ui.Call(form, "buttonAddFileToDelete_Click", form, EventArgs.Empty);
                     Assert.True(generate.Enabled);
-                    Assert.Equal(1, Ui.Field<ListBox>(form, "lstFileToDelete").Items.Count);
+                    Assert.Single(Ui.Field<ListBox>(form, "lstFileToDelete").Items.Cast<object>());
                     Ui.Field<TextBox>(form, "txtOutputFile").Text = output;
                     Ui.Field<CheckBox>(form, "cbUpgradeWinCeFirst").Checked = true;
                     form.Close();
