@@ -22,7 +22,11 @@ namespace Tests
             Exception failure = null;
             var thread = new Thread(() =>
             {
-                try { body(); }
+                try
+                {
+                    PostToThisThread();
+                    body();
+                }
                 catch (Exception e) { failure = e; }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -30,6 +34,20 @@ namespace Tests
             Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the test body hung");
             if (failure != null)
                 throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts (a BackgroundWorker's completion, as in
+        /// the transfer dialog) to one control made on the first UI thread of the process; each test
+        /// body has its own thread, so that control is made anew on it.
+        /// </summary>
+        static void PostToThisThread()
+        {
+            var invoker = new Control();
+            invoker.CreateControl();
+            var field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            if (field != null)
+                field.SetValue(null, invoker);
         }
 
         /// <summary>

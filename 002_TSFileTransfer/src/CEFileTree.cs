@@ -644,7 +644,7 @@ namespace TSFileTransfer
             foreach (string p in e.listLinksToItem)
             {
                 path1 += p;
-                path1 += Path.DirectorySeparatorChar;
+                path1 += "\\";
                 foreach (TreeNode node in parentNode.Nodes)
                 {
                     if (node.Text == p)
@@ -655,7 +655,12 @@ namespace TSFileTransfer
                 }
             }
 
+            // Reloading a folder removes its subfolder nodes; a selected one must not be among
+            // them, or Mono selects the next node in the tree and loads that folder instead. The
+            // clicked link is gone afterwards, so the list takes the keys.
+            treeView1.SelectedNode = parentNode;
             UpdateTree(parentNode, path1);
+            listView1.Focus();
         }
         /// <summary>
         /// Convert a FILETIME to a string that can be outputed for human reading
@@ -1204,7 +1209,7 @@ namespace TSFileTransfer
                 if ((dirItemsList[listView1.SelectedIndices[0]].fileInfo.attributes & FileAttributes.Directory) != 0)
                 {
                     UpdateTree(dirItemsList[listView1.SelectedIndices[0]].treeNode,
-                        curFolder + Path.DirectorySeparatorChar + dirItemsList[listView1.SelectedIndices[0]].fileInfo.name);
+                        curFolder + "\\" + dirItemsList[listView1.SelectedIndices[0]].fileInfo.name);
                     treeView1.SelectedNode = curNode;
                 }
             }
@@ -1861,6 +1866,11 @@ namespace TSFileTransfer
                 }
 
                 listView1.ContextMenu = new System.Windows.Forms.ContextMenu(items);
+
+                // Mono raises no MouseClick for a right press in a list view, so the menu for the
+                // selected items is set here as well.
+                if (listView1.SelectedIndices.Count > 0)
+                    listView1_MouseClick(sender, e);
             }
         }
 

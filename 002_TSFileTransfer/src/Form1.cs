@@ -1093,9 +1093,9 @@ namespace TSFileTransfer
             ulong Filesize;
             FILETIME LastWriteTime;
             FileAttributes FileAttr;
-            // This count is taken before uspSourceFiles is re-parsed from the combo box text
-            // below.
-            bool bDestFileAssumedIsDirectory = uspSourceFiles.Count > 1;
+            // Several sources are counted after uspSourceFiles is re-parsed from the combo box
+            // text below; the list still holds the previous run's files here.
+            bool bDestFileAssumedIsDirectory = false;
 
             // A destination that exists on the device as a directory is treated as a folder, even
             // for a single source file.
@@ -1545,6 +1545,8 @@ namespace TSFileTransfer
         {
             String destFile = comboBoxUploadDestFile.Text;
 
+            ComboBoxTextToFileList(comboBoxUploadSourceFiles, ufpSourceFiles);
+
             // The folder must exist before expansion. ExpandUploadFileList checks Directory.Exists
             // to decide whether to append each file name.
             if (!System.IO.Directory.Exists(comboBoxUploadDestFile.Text) &&
@@ -1555,8 +1557,6 @@ namespace TSFileTransfer
 
             AddDirectoryToComboItems(comboBoxUploadSourceFiles);
             AddDirectoryToComboItems(comboBoxUploadDestFile);
-
-            ComboBoxTextToFileList(comboBoxUploadSourceFiles, ufpSourceFiles);
 
             List<string> sourceFiles = new List<String>();
             List<string> destFiles = new List<String>();
@@ -1828,7 +1828,7 @@ namespace TSFileTransfer
 
             toolStripStatusLabelVersion.Text = System.Windows.Forms.Application.ProductVersion.ToString();
 
-            FileInfo fileInfo = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo fileInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
             toolStripStatusLabelBuildDate.Text = fileInfo.LastWriteTime.ToShortDateString() + " " + fileInfo.LastWriteTime.ToShortTimeString();
 
             _tempSplashScreenFileName = GetTempFileName();

@@ -235,11 +235,14 @@ namespace TSFileTransfer
         }
 
         /// <summary>
-        /// The folder of a sent, copied, renamed or deleted file is read again on the next listing.
+        /// The folder of a sent, copied, renamed or deleted file is read again on the next listing,
+        /// and so are the folders above it: a send or copy creates missing folders.
         /// </summary>
         public void ClearFile(string path)
         {
-            ClearDir(ParentOf(path));
+            for (string dir = ParentOf(path); dir != "\\"; dir = ParentOf(dir))
+                ClearDir(dir);
+            ClearDir("\\");
         }
 
         public void ClearDir(string dir)

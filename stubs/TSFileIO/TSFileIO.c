@@ -18,8 +18,8 @@
  *   - DebugUpgrade writes DebugUpgrade.txt into the device's root.
  *
  * Choices: CreateDirectory creates one level only (a missing parent answers
- * TSE_INVALID_DIRECTORY); SendFile creates missing device folders. PC paths take `\` as `/`,
- * as MONO_IOMAP=all does. Device paths are case-sensitive (they are Linux paths); only
+ * TSE_INVALID_DIRECTORY); SendFile and CopyFile create missing device folders. PC paths take
+ * `\` as `/`, as MONO_IOMAP=all does. Device paths are case-sensitive (they are Linux paths); only
  * GetDirList patterns ignore case. Transfers don't overwrite a read-only file (no owner-write
  * bit), also when run as root. Linux keeps no creation time, so the earlier of the change and
  * modify times stands in for it. Both free-space values come from the device folder's disk.
@@ -655,7 +655,9 @@ API int TSFileIOCopyFile(const uint16_t *szSourceFile, const uint16_t *szDestFil
     int e = lookup(szSourceFile, &src, &st);
     if (e) return e;
     if (!S_ISREG(st.st_mode)) return TSE_INVALID_FILE;
-    if ((e = target(szDestFile, &dst)) != TSE_OK) return e;
+    if ((e = dev_path(szDestFile, &dst)) != TSE_OK) return e;
+    if (!dst.name) return TSE_INVALID_OPERATION;
+    if ((e = make_parents(&dst)) != TSE_OK) return e;
     if (!bOverwriteExisting && lstat(dst.host, &st) == 0) return TSE_FILE_ALREADY_EXISTS;
     return transfer(src.host, dst.host, TSS_SENDING_FILE, szSourceFile, szDestFile, TSE_IO_ERROR);
 }
