@@ -22,27 +22,14 @@ namespace TSFileTransfer
             string serialNum;
             TSFILEIO_ERRORS error = fileInterface.GetSerialNum(out serialNum);
 
-            textBoxSerialNum.Text = (error == TSFILEIO_ERRORS.TSE_OK) ? serialNum : ErrorText(error);
+            textBoxSerialNum.Text = (error == TSFILEIO_ERRORS.TSE_OK) ? serialNum : fileInterface.GetErrorText(error);
         }
 
         private void buttonDebugUpgrade_Click(object sender, EventArgs e)
         {
             TSFILEIO_ERRORS error = fileInterface.DebugUpgrade();
 
-            labelDebugUpgradeResult.Text = (error == TSFILEIO_ERRORS.TSE_OK) ? "OK" : ErrorText(error);
-        }
-
-        /// <summary>
-        /// The device's text for the error, or the error's name when it has none.
-        /// </summary>
-        private string ErrorText(TSFILEIO_ERRORS error)
-        {
-            string errorText = fileInterface.GetErrorText(error);
-            if (errorText == "")
-            {
-                errorText = error.ToString();
-            }
-            return errorText;
+            labelDebugUpgradeResult.Text = (error == TSFILEIO_ERRORS.TSE_OK) ? "OK" : fileInterface.GetErrorText(error);
         }
     }
 }

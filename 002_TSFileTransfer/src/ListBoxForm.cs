@@ -11,14 +11,8 @@ namespace TSFileTransfer
     /// raises LostFocusHandler, except when the press was on the arrow itself
     /// (IgnoreClickRectangle), whose click closes the drop-down on its own.
     /// </summary>
-    public class ListBoxForm : Form, IMessageFilter
+    public class ListBoxForm : Form
     {
-        private const int WM_LBUTTONDOWN = 0x0201;
-        private const int WM_RBUTTONDOWN = 0x0204;
-        private const int WM_MBUTTONDOWN = 0x0207;
-        private const int WM_NCLBUTTONDOWN = 0x00A1;
-        private const int WM_NCRBUTTONDOWN = 0x00A4;
-
         public delegate void ItemClickedEventHandler(object sender, ListBoxFormItemClickedEventArgs e);
         public delegate void LostFocusEventHandler(object sender);
 
@@ -103,23 +97,19 @@ namespace TSFileTransfer
         /// Sees every mouse press of this program. Without a window manager (Mono under Xvfb)
         /// the drop-down is never deactivated, so a press elsewhere counts as losing the focus.
         /// </summary>
-        public bool PreFilterMessage(ref Message m)
+        private void MouseHook_MouseAction(object sender, EventArgs e)
         {
-            if (m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN || m.Msg == WM_MBUTTONDOWN ||
-                m.Msg == WM_NCLBUTTONDOWN || m.Msg == WM_NCRBUTTONDOWN)
+            if (!Bounds.Contains(Control.MousePosition))
             {
-                if (!Bounds.Contains(Control.MousePosition))
-                {
-                    CheckLostFocus();
-                }
+                CheckLostFocus();
             }
-            return false;
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            Application.AddMessageFilter(this);
+            MouseHook.Start();
+            MouseHook.MouseAction += MouseHook_MouseAction;
         }
 
         protected override void OnDeactivate(EventArgs e)
@@ -136,7 +126,7 @@ namespace TSFileTransfer
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            Application.RemoveMessageFilter(this);
+            MouseHook.MouseAction -= MouseHook_MouseAction;
             base.OnFormClosed(e);
         }
     }

@@ -36,12 +36,7 @@ namespace TSFileTransfer
             }
             else
             {
-                string errorText = fileInterface.GetErrorText(error);
-                if (errorText == "")
-                {
-                    errorText = error.ToString();
-                }
-                MessageBox.Show(this, errorText, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, fileInterface.GetErrorText(error), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }
