@@ -251,6 +251,31 @@ namespace Tests
                     Select(tree, "TopPass");
                     Ui.Call(tree, "listView1_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                     Assert.Equal(new[] { "New folder", "Delete" }, list.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+
+                    // A right press and release in the tree, as Mono handles them, opens the menu
+                    // of the folder clicked, also right after one on another folder. Mono's menu
+                    // loop runs no timer, so the open menu is closed through BeginInvoke.
+                    var menuFolders = new List<string>();
+                    Action closeMenu = () =>
+                    {
+                        var shown = treeView.ContextMenu == null ? null : (Control)Ui.Field(treeView.ContextMenu, "Wnd");
+                        if (shown != null && shown.Visible)
+                        {
+                            menuFolders.Add(tree.CurFolder);
+                            shown.Hide();
+                        }
+                    };
+                    var closer = new System.Threading.Timer(_ => treeView.BeginInvoke(closeMenu), null, 50, 50);
+                    foreach (string folder in new[] { "Data", "YAFFS_PART1" })
+                    {
+                        var at = treeView.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == folder).Bounds.Location;
+                        foreach (int message in new[] { 0x204, 0x205 }) // WM_RBUTTONDOWN, WM_RBUTTONUP
+                            Ui.Call(treeView, "WndProc", Message.Create(treeView.Handle, message, (IntPtr)2, (IntPtr)((at.Y + 2) << 16 | (at.X + 2))));
+                    }
+                    var stopped = new System.Threading.ManualResetEvent(false);
+                    closer.Dispose(stopped);
+                    stopped.WaitOne();
+                    Assert.Equal(new[] { @"\Data", @"\YAFFS_PART1" }, menuFolders);
                     Close(form);
                 });
             }
@@ -349,7 +374,10 @@ namespace Tests
                     AnswerFileDialog(right);
                     Ui.Call(form, "buttonChangeSplashScreen_Click", form, EventArgs.Empty);
                     Assert.Equal(File.ReadAllBytes(right), File.ReadAllBytes(devices.On("Unit", @"\YAFFS_PART1\LoadingSystemScreen_240x320.bmp")));
-                    Assert.EndsWith("reset", File.ReadAllText(devices.On("Unit", @"\YAFFS_PART1\update\update.lol")).Trim());
+                    var lol = File.ReadAllLines(devices.On("Unit", @"\YAFFS_PART1\update\update.lol"));
+                    Assert.Equal("reset", lol.Last());
+                    Assert.Equal("cp /yaffs_/LoadingSystemScreen_240x320.bmp /lboot/LoadingSystemScreen_240x320.bmp",
+                                 lol.Last(l => l.EndsWith(" /lboot/LoadingSystemScreen_240x320.bmp")));
                     Assert.False(notFound.Visible);
                     Assert.True(Ui.Field<Button>(form, "buttonFinishUpgrade").Visible);
                     Close(form);
@@ -383,6 +411,7 @@ namespace Tests
                 devices.Write(Path.Combine(devices.Root, "Unit", ".serial"), "SN-7\n");
                 devices.Write(devices.On("Unit", @"\Data\b.txt"), "device b");
                 devices.Write(devices.On("Unit", @"\Data\Sub\c.txt"), "device c");
+                devices.Write(devices.On("Unit", @"\Data\Sub\Deep\d.txt"), "device d");
                 var pc = devices.Pc;
                 devices.Write(Path.Combine(pc, "s.txt"), "pc s");
                 devices.Write(Path.Combine(pc, "x1.log"), "1");
@@ -407,6 +436,7 @@ namespace Tests
                     Assert.Equal("device b", File.ReadAllText(Path.Combine(pc, "up", "b.txt")));
                     Assert.Equal("device b", File.ReadAllText(Path.Combine(pc, "cmp.txt")));
                     Assert.Equal("device c", File.ReadAllText(Path.Combine(pc, "all", "c.txt")));
+                    Assert.Equal("device d", File.ReadAllText(Path.Combine(pc, "all", "Deep", "d.txt")));
                     Assert.True(Ui.Field<Button>(form, "buttonFinishUpgrade").Visible);
 
                     string serial = null, result = null;

@@ -328,6 +328,14 @@ namespace Tests
                     Assert.False(File.Exists(Path.Combine(data, "c - Copy.txt")));
                     Assert.Equal("new d.txt", Read(Path.Combine(data, "d.txt")));
                     Assert.True(Control<Button>(form, "buttonDownloadFiles").Enabled);
+
+                    // Rename existing names the moved file after the existing file, not the source.
+                    Type(form, "comboBoxSourceFiles", sources[0]);
+                    Type(form, "comboBoxDestFile", @"\Data\d.txt");
+                    AnswerOverwrites("buttonRenameExisting");
+                    Click(form, "buttonDownloadFiles_Click");
+                    Assert.Equal("new d.txt", Read(Path.Combine(data, "d - Copy.txt")));
+                    Assert.Equal("new a.txt", Read(Path.Combine(data, "d.txt")));
                 });
             }
         }
@@ -338,19 +346,19 @@ namespace Tests
             using (var devices = new Devices(Unit))
             {
                 devices.Write(devices.On(Unit, @"\Data\top.txt"), "top");
-                devices.Write(devices.On(Unit, @"\Data\logs\one.log"), "one");
-                devices.Write(devices.On(Unit, @"\Data\logs\deep\two.log"), "two");
+                devices.Write(devices.On(Unit, @"\Data\Logs\one.log"), "one");
+                devices.Write(devices.On(Unit, @"\Data\Logs\Deep\two.log"), "two");
                 string into = Path.Combine(devices.Pc, "into");
 
                 WithForm(form =>
                 {
                     Connect(form);
-                    Type(form, "comboBoxUploadSourceFiles", "\"\\Data\\logs\" \"\\Data\\top.txt\" ");
+                    Type(form, "comboBoxUploadSourceFiles", "\"\\Data\\Logs\" \"\\Data\\top.txt\" ");
                     Type(form, "comboBoxUploadDestFile", into);
                     Click(form, "buttonUploadFiles_Click");
                     Assert.Equal("top", Read(Path.Combine(into, "top.txt")));
-                    Assert.Equal("one", Read(Path.Combine(into, "logs", "one.log")));
-                    Assert.Equal("two", Read(Path.Combine(into, "logs", "deep", "two.log")));
+                    Assert.Equal("one", Read(Path.Combine(into, "Logs", "one.log")));
+                    Assert.Equal("two", Read(Path.Combine(into, "Logs", "Deep", "two.log")));
 
                     // One device file to a PC file name.
                     string renamed = Path.Combine(devices.Pc, "renamed.txt");
@@ -447,8 +455,9 @@ namespace Tests
                     Assert.Equal("v2", Read(devices.On(Unit, main)));
                     Assert.False(Directory.Exists(devices.On(Unit, @"\Elsewhere")));
 
-                    // No main file on the device, or Safe copy override: no backup is offered.
-                    var offered = Ui.Answer<BackupFiles>(b => b.DialogResult = DialogResult.Abort);
+                    // No main file on the device, or Safe copy override: no backup is offered. The
+                    // answer stays for the prompt of the next step.
+                    var offered = Ui.Answer<BackupFiles>(b => b.DialogResult = DialogResult.OK);
                     File.Delete(devices.On(Unit, main));
                     Click(form, "buttonDownloadTopPass_Click");
                     Control<ToolStripMenuItem>(form, "safeCopyOverrideToolStripMenuItem").Checked = true;
@@ -458,12 +467,18 @@ namespace Tests
                     Assert.Empty(offered);
                     Assert.Equal("v3", Read(devices.On(Unit, main)));
 
-                    // A PC folder without any of the files.
+                    // A PC folder without any of the files: the backup still runs, and Download
+                    // comes back after it.
+                    Control<ToolStripMenuItem>(form, "safeCopyOverrideToolStripMenuItem").Checked = false;
                     var messages = Ui.AnswerMessages(DialogResult.OK);
                     Type(form, "comboBoxTopPassDirectory", Path.Combine(devices.Pc, "empty"));
                     Click(form, "buttonDownloadTopPass_Click");
+                    Assert.Single(offered);
                     Assert.Single(messages);
                     Assert.StartsWith("Could not find TopPass files in", messages[0]);
+                    Assert.Equal("v3", Read(devices.On(Unit, dir + "\\backup\\" + Path.GetFileName(main))));
+                    var download = Control<Button>(form, "buttonDownloadTopPass");
+                    Assert.True(download.Visible && download.Enabled);
                 });
             }
         }

@@ -1060,6 +1060,9 @@ namespace TSFileTransfer
                     }
                     treeView1.ContextMenu = new System.Windows.Forms.ContextMenu(items);
                     treeView1.ContextMenu.Show(treeView1, new System.Drawing.Point(e.X, e.Y));
+                    // Mono pops a stored menu at the next right click, before this handler has
+                    // selected that node, so the menu is not kept.
+                    treeView1.ContextMenu = null;
                 }
             }
         }

@@ -344,7 +344,7 @@ namespace TSFileTransfer
                             case OverwriteFileForm.eOverwriteFileHandling.renameExisting:
                                 for (int j = 0; !stopDownloading && j < 1000; j++)
                                 {
-                                    string renameFileName = Path.GetFileNameWithoutExtension(source);
+                                    string renameFileName = Path.GetFileNameWithoutExtension(dest);
 
                                     renameFileName += " - Copy";
                                     if (j > 0)
@@ -352,7 +352,7 @@ namespace TSFileTransfer
                                         renameFileName += " (" + j.ToString() + ")";
                                     }
 
-                                    renameFileName += Path.GetExtension(source);
+                                    renameFileName += Path.GetExtension(dest);
 
                                     string newDest = destDir + "\\" + renameFileName;
 

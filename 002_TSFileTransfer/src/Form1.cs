@@ -778,6 +778,9 @@ namespace TSFileTransfer
 
                         FileListForm.TransferFiles();
                         FileListForm.Close();
+
+                        buttonDownloadTopPass.Visible = true;
+                        buttonDownloadTopPass.Enabled = true;
                         #endregion
                     }
                 }
@@ -1488,10 +1491,10 @@ namespace TSFileTransfer
                         {
                             string sourceDir = Path.GetDirectoryName(allSrcFiles[i]).ToLower();
                             string fileName = Path.GetFileName(allSrcFiles[i]);
-                            // Example: source \Flash\Data, so the base is \flash. A file
-                            // \Flash\Data\Sub\a.txt gives r = \data\sub and goes to
-                            // <dest>\\data\sub\a.txt. The relative folders come out lower case.
-                            string r = sourceDir.Remove(0, sourcePathLower.Length);
+                            // Example: source \Flash\Data, so the base is \Flash. A file
+                            // \Flash\Data\Sub\a.txt gives r = \Data\Sub and goes to
+                            // <dest>\\Data\Sub\a.txt. The relative folders keep the device's case.
+                            string r = Path.GetDirectoryName(allSrcFiles[i]).Remove(0, sourcePathLower.Length);
                             string dest = destDir + Path.DirectorySeparatorChar + r;
 
                             // Every file under the chosen folder has a folder longer than the
@@ -2408,7 +2411,6 @@ namespace TSFileTransfer
             writer.WriteLine("cp /lboot/LoadingSystemScreen_240x320.bmp /lboot/LoadingSystemScreen_240x320.bak");
             writer.WriteLine("rm /lboot/LoadingSystemScreen_240x320.bmp");
             writer.WriteLine("cp /yaffs_/LoadingSystemScreen_240x320.bmp /lboot/LoadingSystemScreen_240x320.bmp");
-            writer.WriteLine("cp /lboot/LoadingSystemScreen_240x320.bak /lboot/LoadingSystemScreen_240x320.bmp");
             writer.WriteLine("rm /yaffs_/update/update.lol");
             writer.WriteLine("reset");
 

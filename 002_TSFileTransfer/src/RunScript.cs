@@ -216,9 +216,9 @@ namespace TSFileTransfer
             var fileName = System.IO.Path.GetFileName(sourceList2[i]);
 
             // This cuts the source root off each found folder to get its relative subpath. It
-            // assumes every result lies under strDirectory, and the comparison is done in lower
-            // case, so the recreated subfolder names come out in lower case.
-            var partialDir = dir2.Remove(0, dir.Length);
+            // assumes every result lies under strDirectory. The comparison is done in lower case;
+            // the recreated subfolder names keep the device's case.
+            var partialDir = System.IO.Path.GetDirectoryName(sourceList2[i]).Remove(0, dir.Length);
             var strNewDestDir = strDestDir + System.IO.Path.DirectorySeparatorChar + partialDir;
 
             if (dir2 != dir)

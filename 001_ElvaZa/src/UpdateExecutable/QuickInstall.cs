@@ -25,6 +25,7 @@ namespace ElvaZa
             frmSplash splash = new frmSplash();
             splash.Show();
             splash.Refresh();
+            Application.DoEvents();
 
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(folder);
@@ -48,6 +49,7 @@ namespace ElvaZa
                 startInfo.WorkingDirectory = folder;
                 Process process = Process.Start(startInfo);
                 splash.Close();
+                Application.DoEvents();
                 process.WaitForExit();
             }
             finally
