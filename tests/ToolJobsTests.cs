@@ -253,8 +253,11 @@ namespace Tests
                     Assert.Equal(new[] { "New folder", "Delete" }, list.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
 
                     // A right press and release in the tree, as Mono handles them, opens the menu
-                    // of the folder clicked, also right after one on another folder. Mono's menu
-                    // loop runs no timer, so the open menu is closed through BeginInvoke.
+                    // of the folder clicked, also right after one on another folder or a right
+                    // click on the list with nothing selected. Mono's menu loop runs no timer, so
+                    // the open menu is closed through BeginInvoke.
+                    list.SelectedIndices.Clear();
+                    Ui.Call(tree, "listView1_MouseClick", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                     var menuFolders = new List<string>();
                     Action closeMenu = () =>
                     {

@@ -1198,7 +1198,7 @@ namespace TSFileTransfer
 
                         items = items.Concat(items1).ToArray();
                     }
-                    treeView1.ContextMenu = new System.Windows.Forms.ContextMenu(items);
+                    listView1.ContextMenu = new System.Windows.Forms.ContextMenu(items);
                 }
             }
         }
