@@ -102,8 +102,10 @@ namespace Tests
                     Ui.Call(form, "buttonAddFileToDelete_Click", form, EventArgs.Empty);
                     Ui.Field<TextBox>(form, "txtOutputFile").Text = output;
                     Ui.Field<CheckBox>(form, "cbDebugNoComm").Checked = true;
-                    var messages = Ui.AnswerMessages(DialogResult.OK);
-                    Ui.Call(form, "btnGenerate_Click", form, EventArgs.Empty);
+                    var messages = Ui.AnswerMessages(Enumerable.Repeat(DialogResult.OK, 8).ToArray());
+                    // Twice on one window: the second installer carries each item once.
+                    for (int click = 0; click < 2; click++)
+                        Ui.Call(form, "btnGenerate_Click", form, EventArgs.Empty);
                     form.Dispose();
                     return messages.ToArray();
                 }
@@ -167,8 +169,9 @@ namespace Tests
                 MakeUpdateFiles(devices);
                 devices.Write(devices.On("Unit", @"\old.txt"), "old");
                 var pc = devices.Pc;
+                devices.Write(Path.Combine(pc, "extra.txt"), "extra");
                 RunElvaZa(pc, "-DebugUpgraderNoSend", Path.Combine(pc, "Install.exe"), Path.Combine(pc, "TSFileIO.dll"),
-                          Path.Combine(pc, "files"), Path.Combine(pc, "lang"), @"-delete\old.txt");
+                          Path.Combine(pc, "files"), Path.Combine(pc, "lang"), @"-delete\old.txt", "-addextra.txt");
 
                 var log = new string[0];
                 Ui.Run(() => log = InDomain().Update(Path.Combine(Unpack(Path.Combine(pc, "Install.exe")), "FwUp00.exe"), "English"));
@@ -176,6 +179,7 @@ namespace Tests
                 Assert.Contains("Connected to Unit", log);
                 Assert.Contains(@"Would send " + Path.Combine(pc, "lang", "English", "nk.bin") + @" -> \nk.bin", log);
                 Assert.Contains(@"Would delete \old.txt", log);
+                Assert.Contains(@"Would send extra.txt -> \extra.txt", log);
                 Assert.Equal(new[] { "old.txt" }, Directory.GetFileSystemEntries(devices.On("Unit", @"\")).Select(Path.GetFileName));
             }
         }
@@ -200,7 +204,7 @@ namespace Tests
                 Ui.Run(() => log = InDomain().Update(Path.Combine(Unpack(Path.Combine(pc, "Window.exe")), "FwUp00.exe"), "English"));
                 Assert.DoesNotContain(log, l => l.StartsWith("Connect"));
                 Assert.Contains(log, l => l.StartsWith("Would send") && l.EndsWith(@"-> \TopPassApp.exe"));
-                Assert.Contains(@"Would delete \old.txt", log);
+                Assert.Single(log, l => l == @"Would delete \old.txt");
             }
         }
 
@@ -241,7 +245,11 @@ namespace Tests
                     Assert.True(Ui.Field<Button>(form, "btnGenerate").Enabled);
                     Ui.Call(form, "btnClearTransferItems_Click", form, EventArgs.Empty);
                     Assert.False(Ui.Field<Button>(form, "btnGenerate").Enabled);
-                    form.Dispose();
+
+                    // Closing with no output file name writes no batch file.
+                    Ui.Field<TextBox>(form, "txtOutputFile").Text = "";
+                    form.Close();
+                    Assert.True(form.IsDisposed);
                 });
 
                 var batch = File.ReadAllText(Path.Combine(devices.Pc, "MakeOut.bat"));

@@ -156,6 +156,12 @@ namespace ElvaZa
       // Settings are saved first, so they are kept even if writing the batch file throws.
       SaveMRUItems();
 
+      // Without an output file name there is nothing to build, so no batch file is written.
+      if (string.IsNullOrWhiteSpace(txtOutputFile.Text))
+      {
+        return;
+      }
+
       // Save the batch file in the output folder.
       var outputFileFolder = Path.GetDirectoryName(txtOutputFile.Text);
       // For "C:\Out\NewUpdate.exe" this gives "C:\Out\MakeNewUpdate.bat". A bare "NewUpdate.exe"
@@ -403,7 +409,7 @@ namespace ElvaZa
       if (sfd.ShowDialog() == DialogResult.OK)
       {
         txtOutputFile.Text = sfd.FileName;
-        _curOutputDirectory = sfd.InitialDirectory;
+        _curOutputDirectory = Path.GetDirectoryName(sfd.FileName);
       }
     }
 

@@ -229,6 +229,7 @@ namespace ElvaZa
             _sourceFiles.Clear();
             _resourceFiles.Clear();
             _languageFiles.Clear();
+            _deleteFiles.Clear();
         }
         private string GetTempFileName()
         {
@@ -382,7 +383,8 @@ namespace ElvaZa
             {
                 if (index > 0)
                     source += ",";
-                if (_useRelativePaths)
+                // A resource added while no relative base was set keeps its path as given.
+                if (_useRelativePaths && !string.IsNullOrEmpty(resourceFile.RelativePath))
                 {
                     source += @"@""" + MakeRelative(resourceFile.FileName,resourceFile.RelativePath) + @"""";
                 }
@@ -449,8 +451,8 @@ namespace ElvaZa
             source += " static public bool DebugUpgraderNoComm = " + _upgradeFlags.DebugUpgraderNoComm.ToString().ToLower() + ";";
             source += " static public bool DebugUpgraderNoSend = " + _upgradeFlags.DebugUpgraderNoSend.ToString().ToLower() + "; }";
 
-            // The generated Global source is added to _sourceFiles and never removed, so a second
-            // Generate on the same instance would define Global twice.
+            // The generated Global source is compiled with the others and removed again below, so
+            // a second Generate on the same instance defines Global only once.
             _sourceFiles.Add(source);
             comparam.GenerateInMemory = false;
             comparam.GenerateExecutable = true;
@@ -459,6 +461,7 @@ namespace ElvaZa
 
             Microsoft.CSharp.CSharpCodeProvider codeProvider = new CSharpCodeProvider();
             CompilerResults cr = codeProvider.CompileAssemblyFromSource(comparam, _sourceFiles.ToArray());
+            _sourceFiles.Remove(source);
             
             // Compile errors are shown but not returned; the temporary files are returned either
             // way and no executable may have been written.
