@@ -182,6 +182,11 @@ namespace Tests
                 device.GetDirList(@"\Data\*.bin", out list);
                 device.GetDirList(@"\Data\*.*", out list);
                 Assert.Equal(5, list.Count);
+
+                // A file renamed out of its folder leaves that folder's cached listing.
+                Assert.Equal(TSFILEIO_ERRORS.TSE_OK, device.RenameFile(@"\Data\a.txt", @"\a.txt"));
+                device.GetDirList(@"\Data\*.*", out list);
+                Assert.DoesNotContain("a.txt", list.Select(f => f.name));
             }
         }
 

@@ -126,6 +126,8 @@ namespace Tests
                     var form = Start("tabPageDirList");
                     var tree = Ui.Field<CEFileTree>(form, "CEFileTreeDlg");
                     Assert.Equal(new[] { "Data" }, List(tree).Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Select(tree, "Data");
+                    Assert.Equal(@"\Data", tree.FileName.Replace('/', '\\'));
 
                     Open(tree, "Data");
                     Assert.Equal(@"\Data", tree.CurFolder);
@@ -209,7 +211,9 @@ namespace Tests
                     Assert.Equal(@"\Data\Sub", tree.CurFolder);
                     Assert.Equal(new[] { "\\", "Data", "Sub" }, Links(tree));
                     var link = breadcrumb.Controls.OfType<LinkLabel>().Single(l => l.Text == "Data");
+                    var replaced = breadcrumb.Controls.Cast<Control>().Where(c => (int)c.Tag > 0).ToList();
                     Ui.Call(breadcrumb, "OnItemClicked", link, EventArgs.Empty);
+                    Assert.True(Ui.WaitFor(() => replaced.All(c => c.IsDisposed)));
                     Assert.Equal(@"\Data", tree.CurFolder);
                     Assert.Equal("Data", treeView.SelectedNode.Text);
                     Assert.Equal(new[] { "\\", "Data" }, Links(tree));
@@ -421,11 +425,12 @@ namespace Tests
                 devices.Write(Path.Combine(pc, "x2.log"), "2");
                 Directory.CreateDirectory(Path.Combine(pc, "up"));
                 Directory.CreateDirectory(Path.Combine(pc, "all"));
+                Directory.CreateDirectory(Path.Combine(pc, "txt"));
                 var script = devices.Write(Path.Combine(pc, "script.txt"), string.Join("\n",
                     "REM downloads and uploads", "; comment", "// DOWNLOAD nothing here",
                     "$PC = " + pc, @"$DEV = \Data",
                     "DOWNLOAD $PC/s.txt $DEV", "DOWNLOAD \"$PC/*.log\" \\Logs",
-                    @"UPLOAD $DEV\b.txt $PC/up", @"UPLOAD \Data\Sub\*.* $PC/all",
+                    @"UPLOAD $DEV\b.txt $PC/up", @"UPLOAD \Data\Sub\*.* $PC/all", @"UPLOAD \Data\*.txt $PC/txt",
                     @"UPLOAD_AND_COMPARE $DEV\b.txt $PC/cmp.txt $PC/up/b.txt",
                     @"DOWNLOAD $PC/s.txt \Data\rep.txt 3", ""));
                 Ui.Run(() =>
@@ -440,6 +445,7 @@ namespace Tests
                     Assert.Equal("device b", File.ReadAllText(Path.Combine(pc, "cmp.txt")));
                     Assert.Equal("device c", File.ReadAllText(Path.Combine(pc, "all", "c.txt")));
                     Assert.Equal("device d", File.ReadAllText(Path.Combine(pc, "all", "Deep", "d.txt")));
+                    Assert.Equal("device d", File.ReadAllText(Path.Combine(pc, "txt", "Sub", "Deep", "d.txt")));
                     Assert.True(Ui.Field<Button>(form, "buttonFinishUpgrade").Visible);
 
                     string serial = null, result = null;
@@ -471,6 +477,12 @@ namespace Tests
                     Assert.Equal(TSFILEIO_ERRORS.TSE_OK, new TSFileIOInterface().SendFile(Path.Combine(pc, "s.txt"), @"\t.txt"));
                     Key(form, "Form1_KeyDown", Keys.Control | Keys.U);
                     Assert.True(Ui.Field<Button>(form, "buttonFinishUpgrade").Visible);
+
+                    // A line of an unknown type stops the script with a box, not the program.
+                    Ui.AnswerMessages(DialogResult.OK);
+                    AnswerFileDialog(devices.Write(Path.Combine(pc, "bad.txt"), "FOO a.txt b.txt\n"));
+                    Key(form, "Form1_KeyDown", Keys.Control | Keys.R);
+                    Assert.True(form.Visible);
                     Close(form);
                 });
             }

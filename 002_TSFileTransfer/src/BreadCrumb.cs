@@ -159,6 +159,8 @@ namespace TSFileTransfer
                 if (bInit)
                 {
                     lastVisibleLink = (this.listBreadcrumbLinks.Count - 1);
+                    // The last item is first even when it alone does not fit.
+                    this.firstVisibleLink = lastVisibleLink;
                     for (int i = this.listBreadcrumbLinks.Count - 1; i >= 0; i--)
                     {
                         bWidth -= this.listBreadcrumbLinks[i].Width;
@@ -187,8 +189,10 @@ namespace TSFileTransfer
                 }
                 for (int i = this.firstVisibleLink; i < this.listBreadcrumbLinks.Count; i++)
                 {
-                    // The >= test hides an item that would end exactly at the right edge.
-                    if (bWidth + this.listBreadcrumbLinks[i].Width >= this.Width)
+                    // The >= test hides an item that would end exactly at the right edge. Every item
+                    // but the last leaves room for the right scroll button.
+                    if (bWidth + this.listBreadcrumbLinks[i].Width >= this.Width -
+                        (i < this.listBreadcrumbLinks.Count - 1 ? ScrollRightButton.Width : 0))
                         break;
                     
                     this.listBreadcrumbLinks[i].Left = bWidth;
@@ -478,6 +482,15 @@ namespace TSFileTransfer
                     this.iIncreasingLength -= ((Control)item).Width;
                     this.Controls.Remove((Control)item);
                     this.listControls.Remove((Control)item);
+                    // A removed label or arrow is not used again. Each arrow's image is its own
+                    // copy, which disposing the button does not free. The control is disposed
+                    // once the current message is handled, since a clicked link removes itself.
+                    if (item is Button)
+                        ((Button)item).Image.Dispose();
+                    if (IsHandleCreated)
+                        BeginInvoke(new MethodInvoker(((Control)item).Dispose));
+                    else
+                        ((Control)item).Dispose();
 
                     // The method returns right after a removal because changing Controls while it
                     // is being enumerated would break the foreach.

@@ -1094,7 +1094,7 @@ namespace TSFileTransfer
                 listSelectedFiles.Clear();
                 if (listView1.SelectedIndices.Count == 1)
                 {
-                    textBoxFileName.Text += curFolder + Path.DirectorySeparatorChar + listView1.Items[listView1.SelectedIndices[0]].SubItems[0].Text;
+                    textBoxFileName.Text += curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + listView1.Items[listView1.SelectedIndices[0]].SubItems[0].Text;
                     listSelectedFiles.Add(textBoxFileName.Text);
                 }
                 else
@@ -1237,8 +1237,8 @@ namespace TSFileTransfer
                 {
                     if (fileToRename != enterText.textBoxTextField.Text)
                     {
-                        string srcFile = curFolder + Path.DirectorySeparatorChar + fileToRename;
-                        string destFile = curFolder + Path.DirectorySeparatorChar + enterText.textBoxTextField.Text;
+                        string srcFile = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + fileToRename;
+                        string destFile = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + enterText.textBoxTextField.Text;
 
                         if (fileInterface.RenameFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_OK)
                         {
@@ -1259,8 +1259,8 @@ namespace TSFileTransfer
             // editor controls are removed.
             if (textBox.Text != fileToRename)
             {
-                srcFile = curFolder + Path.DirectorySeparatorChar + fileToRename;
-                destFile = curFolder + Path.DirectorySeparatorChar + textBox.Text;
+                srcFile = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + fileToRename;
+                destFile = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + textBox.Text;
                 renameFile = true;
             }
 
@@ -1304,8 +1304,8 @@ namespace TSFileTransfer
                 {
                     if (fileName != enterText.textBoxTextField.Text)
                     {
-                        string srcFile = curFolder + Path.DirectorySeparatorChar + fileName;
-                        string destFile = curFolder + Path.DirectorySeparatorChar + enterText.textBoxTextField.Text;
+                        string srcFile = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + fileName;
+                        string destFile = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + enterText.textBoxTextField.Text;
 
                         if (fileInterface.CopyFile(srcFile, destFile) == TSFILEIO_ERRORS.TSE_OK)
                         {
@@ -1326,7 +1326,7 @@ namespace TSFileTransfer
 
                 for (int i = 0; i < listView1.SelectedIndices.Count; i++)
                 {
-                    string path = curFolder + Path.DirectorySeparatorChar + dirListSorted[listView1.SelectedIndices[i]].name;
+                    string path = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + dirListSorted[listView1.SelectedIndices[i]].name;
                     _clipboardFileNames.Add(path);
                 }
             }
@@ -1511,7 +1511,7 @@ namespace TSFileTransfer
                 dirStr = dirStr.Remove(0, index);
                 dirStr = dirStr.Trim(Path.DirectorySeparatorChar);
 
-                string destPath = curFolder + Path.DirectorySeparatorChar + dirStr + Path.DirectorySeparatorChar + Path.GetFileName(fileList[i]);
+                string destPath = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + dirStr + Path.DirectorySeparatorChar + Path.GetFileName(fileList[i]);
 
                 listSourceFiles.Add(fileList[i]);
                 listDestFiles.Add(destPath);
@@ -1545,7 +1545,7 @@ namespace TSFileTransfer
                     }
                     else
                     {
-                        string dest = curFolder + Path.DirectorySeparatorChar + Path.GetFileName(file);
+                        string dest = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + Path.GetFileName(file);
                         sourceFileList.Add(file);
                         destFileList.Add(dest);
                     }
@@ -1729,7 +1729,7 @@ namespace TSFileTransfer
                                     msg = "Are you sure you want to delete this directory and all of its contents?\r\n" + path;
                                     if (MessageBox.Show(msg, "Delete Directory", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                                     {
-                                        refresh = RemoveDirectory(path);
+                                        refresh = RemoveDirectory(path) || refresh;
                                     }
                                 }
                             }
@@ -1759,7 +1759,7 @@ namespace TSFileTransfer
         {
             if (listView1.SelectedIndices.Count == 1)
             {
-                string path = curFolder + Path.DirectorySeparatorChar + dirListSorted[listView1.SelectedIndices[0]].name;
+                string path = curFolder.TrimEnd('\\') + Path.DirectorySeparatorChar + dirListSorted[listView1.SelectedIndices[0]].name;
                 Win32FileInfo fileInfo = null;
 
                 TSFILEIO_ERRORS error = fileInterface.GetFileInfo(path,

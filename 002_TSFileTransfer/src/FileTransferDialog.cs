@@ -455,7 +455,8 @@ namespace TSFileTransfer
                     break;
                 }
 
-                if (_transferType == TRANSFER_TYPE.UPLOAD_AND_COMPARE)
+                // A skipped file was not transferred, so there is nothing to compare.
+                if (doTransfer && _transferType == TRANSFER_TYPE.UPLOAD_AND_COMPARE)
                 {
                     string compareFile = _listCompareToFiles[i];
                     FileStream fs1 = new FileStream(dest, FileMode.Open, FileAccess.Read);

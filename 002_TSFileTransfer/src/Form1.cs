@@ -2055,7 +2055,7 @@ namespace TSFileTransfer
 				// re-encoded from the loaded image below.
 				if (!bmp)
 				{
-					sourceFile = System.IO.Path.GetTempFileName() + ".bmp";
+					sourceFile = System.IO.Path.GetTempPath() + Guid.NewGuid().ToString() + ".bmp";
 				}
 
                 if ((fileInterface.CaptureScreen(sourceFile)) == TSFILEIO_ERRORS.TSE_OK)
@@ -2144,7 +2144,15 @@ namespace TSFileTransfer
                             }
 
                             RunScript runDlg = new RunScript();
-                            runDlg.Run(script.FileName);
+                            // A line of an unknown transfer type aborts the script, not the program.
+                            try
+                            {
+                                runDlg.Run(script.FileName);
+                            }
+                            catch (ArgumentException ex)
+                            {
+                                MessageBox.Show(ex.Message, "Script Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            }
 
                             TryEnableFinishUpgrade();
                             break;
@@ -2367,9 +2375,10 @@ namespace TSFileTransfer
                             System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     }                   
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // no-op
+                    System.Windows.Forms.MessageBox.Show("The bitmap image\r\n" + dlg.FileName + "\r\ncould not be changed\r\n" + ex.Message, "Bitmap Image File Error",
+                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
             }
         }

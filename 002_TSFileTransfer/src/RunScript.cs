@@ -21,6 +21,8 @@ namespace TSFileTransfer
 
       System.Collections.Generic.Dictionary<string, string> dictVar = new System.Collections.Generic.Dictionary<string, string>();
 
+      // The reader is closed also when a line throws, such as one of an unknown transfer type.
+      using (TransferScript)
       while (!TransferScript.EndOfStream)
       {
         string line = TransferScript.ReadLine();

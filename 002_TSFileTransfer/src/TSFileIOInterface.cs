@@ -183,7 +183,7 @@ namespace TSFileTransfer
         /// <summary>
         /// DOS-style match without regard to case: * any run, ? one character, *.* every name.
         /// </summary>
-        private static bool Matches(string name, string pattern)
+        internal static bool Matches(string name, string pattern)
         {
             if (pattern == "*.*")
                 pattern = "*";
@@ -421,7 +421,9 @@ namespace TSFileTransfer
         {
             // Runs on whatever thread the native library reports from; handlers that update
             // Windows Forms controls must marshal to the UI thread themselves.
-            if (m_progressHandler != null)
+            // The handler is read once, so a removal on another thread can't null it in between.
+            ProgressCallback handler = m_progressHandler;
+            if (handler != null)
             {
                 ProgressInfo info = new ProgressInfo();
                 info.nStatus = status.nStatus;
@@ -429,7 +431,7 @@ namespace TSFileTransfer
                 info.SourceFile = status.awcSource;
                 info.nProgress = status.nProgress;
 
-                m_progressHandler(info);
+                handler(info);
             }
         }
 
@@ -766,7 +768,9 @@ namespace TSFileTransfer
         {
             string szSourceDir = dirName;
             if (!szSourceDir.EndsWith("\\")) szSourceDir += "\\";
-            szSourceDir += match;
+            // Every entry is listed, so that subfolders are found whatever their names; match
+            // selects the files.
+            szSourceDir += "*.*";
 
             List<Win32FileInfo> fileInfoList=null;
             TSFILEIO_ERRORS retVal = GetDirList(szSourceDir, out fileInfoList);
@@ -781,12 +785,10 @@ namespace TSFileTransfer
                     if ((fileInfoList[i].attributes & System.IO.FileAttributes.Directory) != 0)
                     {
                         listFolders.Add(absoluteFileName);
-                        // Recurses depth-first into every subfolder with the same match pattern,
-                        // so on a subfolder a pattern such as "*.txt" also filters which folders
-                        // are found.
+                        // Recurses depth-first into every subfolder with the same match pattern.
                         GetAllFileNamesInFolder(absoluteFileName, match, listFiles, listFolders);
                     }
-                    else
+                    else if (DirCache.Matches(fileInfoList[i].name, match))
                     {
                         listFiles.Add(absoluteFileName);
                     }
@@ -864,9 +866,10 @@ namespace TSFileTransfer
         /// <returns>OK, if the rename succeeds</returns>
         public TSFILEIO_ERRORS RenameFile( string szSourceFile, string szDestFile)
         {
-            // 0 tells the native rename not to overwrite an existing destination. Only the
-            // destination is cleared from the cache here.
+            // 0 tells the native rename not to overwrite an existing destination. The folders of
+            // both names are cleared from the cache.
             TSFILEIO_ERRORS nReturn = NativeMethods.TSFileIORenameFile(szSourceFile, szDestFile, 0);
+            DirCache.Instance.ClearFile(szSourceFile);
             DirCache.Instance.ClearFile(szDestFile);
             return nReturn;
         }
