@@ -4,7 +4,7 @@
  * The real TSFileIO.dll (a Windows library that talks to the device over USB) and the device
  * itself can't be had. This file replaces both: it is built into a Linux shared object named
  * TSFileIO.dll, which Mono loads for the [DllImport("TSFileIO.dll")] calls in
- * 002_TSFileTransfer/src/TSFileIOInterface.cs, and it keeps each "device" in a folder.
+ * TSFileTransfer/src/TSFileIOInterface.cs, and it keeps each "device" in a folder.
  *
  * How devices are laid out:
  *   - The environment variable TSFILEIO_DEVICES (read at each call) names a folder. Each
