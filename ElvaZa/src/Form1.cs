@@ -28,8 +28,8 @@ namespace ElvaZa
     {
       // The assembly's own path, so the ini file sits beside it rather than in the working
       // directory.
-      var dllFolder = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ElvaZa.ini");
-      iniFile = new IniFile(dllFolder);
+      var iniFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ElvaZa.ini");
+      iniFile = new IniFile(iniFileName);
 
       LoadMRUItems();
     }

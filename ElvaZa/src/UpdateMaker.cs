@@ -215,8 +215,8 @@ namespace ElvaZa
             System.IO.Stream resourceStream = _assembly.GetManifestResourceStream(source);
             if(resourceStream != null)
             {
-                StreamReader texter = new StreamReader(resourceStream);
-                _sourceFiles.Add(texter.ReadToEnd());
+                StreamReader reader = new StreamReader(resourceStream);
+                _sourceFiles.Add(reader.ReadToEnd());
             }
             else
             {
@@ -257,14 +257,10 @@ namespace ElvaZa
         public string[] Generate()
         {
             List<string> tempFiles = new List<string>();
-            Assembly _assembly = Assembly.GetExecutingAssembly();
-                        
+
             bool haveSystemData = false;
             bool haveXmlLinq = false;
             bool haveMSCoreDll = false;
-            AppDomain appd = Thread.GetDomain();
-            AssemblyName asn = new AssemblyName();
-            asn.Name = "MyDynamicAssembly";
             List<string> mscoreDllNames = new List<string>();
             // The output name given here is overwritten by OutputAssembly further down.
             CompilerParameters comparam =
@@ -457,7 +453,6 @@ namespace ElvaZa
             comparam.GenerateInMemory = false;
             comparam.GenerateExecutable = true;
             comparam.CompilerOptions = "/optimize /platform:x86 /target:winexe";
-            Assembly executingAssembly = Assembly.GetExecutingAssembly();
 
             Microsoft.CSharp.CSharpCodeProvider codeProvider = new CSharpCodeProvider();
             CompilerResults cr = codeProvider.CompileAssemblyFromSource(comparam, _sourceFiles.ToArray());
