@@ -283,7 +283,7 @@ namespace TSFileTransfer
             // Arrow Tags are 1-based item numbers, so item 1 (the root "\") reads listSubLinks[0],
             // item 2 reads listSubLinks[1], and so on.
             int id = (int) t.Tag - 1; // The ID of the arrow corresponds to the link/menu ID, minus 1 because index starts at 0.
-            if (((int) id) < listSubLinks.Count())
+            if (id < listSubLinks.Count())
             {
                 // The arrow works as a toggle: a click while a dropdown is open only closes it,
                 // and a second click is needed to open another.
@@ -297,7 +297,7 @@ namespace TSFileTransfer
                 {
                     // The 1-based item number goes to the dropdown so its pick can be turned back
                     // into a path ending at this item.
-                    listBoxForm = new ListBoxForm(listSubLinks[(int)id], (Int32)((Button)sender).Tag);
+                    listBoxForm = new ListBoxForm(listSubLinks[id], (Int32)t.Tag);
                     // The arrow's screen rectangle is handed to the dropdown as the area whose
                     // clicks it ignores.
                     listBoxForm.IgnoreClickRectangle = t.RectangleToScreen(t.ClientRectangle);
@@ -471,7 +471,6 @@ namespace TSFileTransfer
         private bool ClearMenuItems(int intValFromMenu)
         {
             int itemCounter = 0;
-            bool isEndofRemoval = false;
             // Since on clicking a menu item all later items are to be removed 
             //the strategy used is to check the Tag property of the index label for the parent menu item
             foreach (var item in this.Controls)
@@ -497,8 +496,7 @@ namespace TSFileTransfer
                     return false;
                 }
             }
-            isEndofRemoval = true;
-            return isEndofRemoval;
+            return true;
         }
 
         /// <summary>

@@ -266,7 +266,7 @@ namespace TSFileTransfer
             labelObjectCount.Text = "";
 
             // The breadcrumb sits at the left of the count label's row.
-            this.Controls.Add((Control)breadcrumb);
+            this.Controls.Add(breadcrumb);
             breadcrumb.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 
             Point point = new Point(10, labelObjectCount.Location.Y);
@@ -306,7 +306,6 @@ namespace TSFileTransfer
             string[] splitArray = path.Split(new Char[] { '\\' },
                                     StringSplitOptions.RemoveEmptyEntries);
             List<string> list = new List<string>(splitArray);
-            List<List<string>> subFolderList = new List<List<string>>();
             list.Insert(0, "\\");
 
             return list;

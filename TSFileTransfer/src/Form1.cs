@@ -276,7 +276,7 @@ namespace TSFileTransfer
         /// Unpacks a version packed one byte per field, from most to least significant:
         /// major.minor.update.build.
         /// </summary>
-        private string SetVersion(uint nVersion)
+        private string VersionToString(uint nVersion)
         {
             string str;
             byte baMajorVersion = 0;
@@ -330,7 +330,7 @@ namespace TSFileTransfer
                     {
                         case enum_TSFILEIO_VERSION_COMPONENT.eTSVC_TOPPASS:
                         case enum_TSFILEIO_VERSION_COMPONENT.eTSVV_FPGA:
-                            version = SetVersion(System.Convert.ToUInt32(version));
+                            version = VersionToString(System.Convert.ToUInt32(version));
                             break;
                     }
 
@@ -637,10 +637,10 @@ namespace TSFileTransfer
 
         private void tabPageUpgradeTopPass_Enter(object sender, EventArgs e)
         {
-            TryEnablebDownloadTopPassButton();
+            TryEnableDownloadTopPassButton();
         }
 
-        private void TryEnablebDownloadTopPassButton()
+        private void TryEnableDownloadTopPassButton()
         {
             buttonDownloadTopPass.Enabled = (comboBoxTopPassDirectory.Text != "" &&
                                              comboBoxTopPassDestDirectory.Text != "");
@@ -667,7 +667,7 @@ namespace TSFileTransfer
                 {
                     comboBoxTopPassDirectory.Text = dlg.SelectedPath;
                     AddDirectoryToComboItems(comboBoxTopPassDirectory);
-                    TryEnablebDownloadTopPassButton();
+                    TryEnableDownloadTopPassButton();
                 }
                 else
                 {
@@ -690,7 +690,7 @@ namespace TSFileTransfer
             {
                 comboBoxTopPassDestDirectory.Text = dlg.FileName;
                 AddDirectoryToComboItems(comboBoxTopPassDestDirectory);
-                TryEnablebDownloadTopPassButton();
+                TryEnableDownloadTopPassButton();
             }
         }
 
@@ -849,7 +849,7 @@ namespace TSFileTransfer
 
         /// <summary>
         /// TextUpdate fires only for typing, not for Text set in code. That is why the browse
-        /// handlers call TryEnablebDownloadTopPassButton themselves.
+        /// handlers call TryEnableDownloadTopPassButton themselves.
         /// </summary>
         private void comboBoxTopPassDirectory_TextUpdate(object sender, EventArgs e)
         {
@@ -2448,7 +2448,7 @@ namespace TSFileTransfer
         /// </summary>
         private void safeCopyOverrideToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            safeCopyOverrideToolStripMenuItem.Image = safeCopyOverrideToolStripMenuItem.Checked ? (Image)_safeCopyOverrideBitmap : null;
+            safeCopyOverrideToolStripMenuItem.Image = safeCopyOverrideToolStripMenuItem.Checked ? _safeCopyOverrideBitmap : null;
             pictureBoxSafeCopyOverride.Visible = safeCopyOverrideToolStripMenuItem.Checked;
             labelSafeCopyOverride.Visible = safeCopyOverrideToolStripMenuItem.Checked;
         }

@@ -1015,7 +1015,7 @@ namespace TSFileTransfer
                 IntPtr pCurVersion = pVersions;
                 listVersions = new List<VERSION_INFO>((Int32)nVersions);
 
-                IntPtr cbConnectionInfoSize = (IntPtr)Marshal.SizeOf(typeof(NativeMethods.TSFILEIO_VERSION_INFO));
+                IntPtr cbVersionInfoSize = (IntPtr)Marshal.SizeOf(typeof(NativeMethods.TSFILEIO_VERSION_INFO));
 
                 for (int i = 0; i < nVersions; i++)
                 {
@@ -1024,7 +1024,7 @@ namespace TSFileTransfer
                     info.Component = verInfo.Component;
                     info.Version = verInfo.Version;
                     listVersions.Add(info);
-                    pCurVersion = (IntPtr)(pCurVersion.ToInt32() + cbConnectionInfoSize.ToInt32());
+                    pCurVersion = (IntPtr)(pCurVersion.ToInt32() + cbVersionInfoSize.ToInt32());
                 }
 
                 // Freed only on success, unlike the connection and directory lists.
