@@ -31,8 +31,7 @@ namespace TSFileTransfer
         private Color                       colorDisconnectButtonDown = Color.Crimson;
         private string                      winTitle = "";
         /// <summary>
-        /// Caps each path history combo box. The same value also sets how many 100 ms passes
-        /// BkgndFileTransfer waits for its worker to start.
+        /// Caps each path history combo box.
         /// </summary>
         private const int                   maxComboBoxItems = 10;
         private IniFile                     iniFile = new IniFile();
@@ -510,7 +509,7 @@ namespace TSFileTransfer
 
             // Pumps messages for at most 10 passes of 100 ms, about one second, until DoWork has
             // set bkgndFileTransferInProgress.
-            for (int i = maxComboBoxItems; !bkgndFileTransferInProgress && i > 0; --i)
+            for (int i = 10; !bkgndFileTransferInProgress && i > 0; --i)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);

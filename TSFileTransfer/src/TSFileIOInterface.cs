@@ -594,12 +594,12 @@ namespace TSFileTransfer
         /// Gets the size, modified time and attributes of a given file on TSU
         /// 
         /// </summary>
-        /// <param name="szSourceDir">File whose info is needed</param>
+        /// <param name="szFileName">File whose info is needed</param>
         /// <param name="nSize">OUT  file size</param>
         /// <param name="ModifiedTime">OUT  Last modified time stamp</param>
         /// <param name="attributes">OUT  attributes</param>
         /// <returns>OK, if the information is got successfully</returns>
-        public TSFILEIO_ERRORS GetFileInfo( string szSourceDir, out ulong nSize, out FILETIME ModifiedTime, out System.IO.FileAttributes attributes)
+        public TSFILEIO_ERRORS GetFileInfo( string szFileName, out ulong nSize, out FILETIME ModifiedTime, out System.IO.FileAttributes attributes)
         {
             nSize = 0;
             ModifiedTime = new FILETIME();   
@@ -608,7 +608,7 @@ namespace TSFileTransfer
             ulong size = 0;
             FILETIME ftModified = new FILETIME();
             uint nAttributes=0;
-            TSFILEIO_ERRORS nReturn = NativeMethods.TSFileIOGetFileInfo(szSourceDir, ref size, ref ftModified, ref nAttributes);
+            TSFILEIO_ERRORS nReturn = NativeMethods.TSFileIOGetFileInfo(szFileName, ref size, ref ftModified, ref nAttributes);
             if (nReturn == TSFILEIO_ERRORS.TSE_OK)
             {
                 nSize = size;
@@ -1089,7 +1089,7 @@ namespace TSFileTransfer
             internal static extern void TSFileIOFreeDirList(IntPtr hDirList);
 
             [DllImport("TSFileIO.dll", CharSet = CharSet.Unicode)]
-            internal static extern TSFILEIO_ERRORS TSFileIOGetFileInfo(string szSourceDir, ref ulong  nSize, ref FILETIME ModifiedTime, ref uint nAttributes);
+            internal static extern TSFILEIO_ERRORS TSFileIOGetFileInfo(string szFileName, ref ulong  nSize, ref FILETIME ModifiedTime, ref uint nAttributes);
 
             [DllImport("TSFileIO.dll", CharSet = CharSet.Unicode)]
             internal static extern TSFILEIO_ERRORS TSFileIOGetDiskFreeSpace(ref UInt64 nFreeRAMSpace, ref UInt64 nFreeNVRAMSpace);
