@@ -350,8 +350,12 @@ namespace Tests
             {
                 Directory.CreateDirectory(devices.On("Unit", @"\YAFFS_PART1"));
                 Bitmap(devices.On("Unit", @"\YAFFS_PART1\SplashScreen_240x320.bmp"), 240, 320, PixelFormat.Format24bppRgb);
-                var wrong = Bitmap(Path.Combine(devices.Pc, "wrong.bmp"), 100, 90, PixelFormat.Format32bppArgb);
-                var right = Bitmap(Path.Combine(devices.Pc, "right.bmp"), 240, 320, PixelFormat.Format24bppRgb);
+                // Named .dib, so the dialog's *.bmp filter lists neither: Mono's file dialog draws
+                // thumbnails of listed bitmaps on a thread that holds a lock while it waits for the
+                // dialog, and the dialog takes that lock when it changes folder or closes, so the
+                // answer could hang.
+                var wrong = Bitmap(Path.Combine(devices.Pc, "wrong.dib"), 100, 90, PixelFormat.Format32bppArgb);
+                var right = Bitmap(Path.Combine(devices.Pc, "right.dib"), 240, 320, PixelFormat.Format24bppRgb);
                 Ui.Run(() =>
                 {
                     var form = Start("tabPageSplashScreen");
